@@ -9,13 +9,13 @@ public static class Example {
 		Rotate patroller = Build (Number (args[0]), args[2..6]);
 		Send (patroller, "Awake");
 		Send (patroller, "Start");
-		string target = null;
-		for (float seconds = Number (args[1]); Time.time < seconds;) {
-			Step (patroller);
-			if (Target (patroller) != target) {
-				target = Target (patroller);
+		string state = null;
+		for (float seconds = Number (args[1]); Time.time < seconds; Step (patroller)) {
+			string now = Target (patroller) + (patroller.tiles[0].activeSelf ? "" : ", tiles off");
+			if (now != state) {
+				state = now;
 				Vector3 p = patroller.transform.position;
-				Console.WriteLine (FormattableString.Invariant ($"{Time.time:F2} s ({p.x:F2}, {p.y:F2}, {p.z:F2}) -> {target}"));
+				Console.WriteLine (FormattableString.Invariant ($"{Time.time:F2} s ({p.x:F2}, {p.y:F2}, {p.z:F2}) -> {now}"));
 			}
 		}
 	}
@@ -39,6 +39,7 @@ public static class Example {
 		patroller.pointb = point[1];
 		patroller.pointc = point[2];
 		patroller.pointd = point[3];
+		patroller.tiles = new[] { new GameObject (), new GameObject () };
 		patroller.speed = speed;
 		patroller.Ismoving = true;
 		Time.time = 0f;

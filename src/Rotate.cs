@@ -11,6 +11,7 @@ public class Rotate : MonoBehaviour {
 	public GameObject pointb;
 	public GameObject pointc;
 	public GameObject pointd;
+	public GameObject[] tiles;
 	public bool pB;
 	public bool pC;
 	public bool pD;
@@ -127,6 +128,9 @@ public class Rotate : MonoBehaviour {
 		}
 	}
 	public void TilesFalse(){
+		foreach (GameObject tile in tiles) {
+			tile.SetActive (false);
+		}
 	}
 	public void MovementActiveB(){
 		pB = true;

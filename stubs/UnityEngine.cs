@@ -1,5 +1,5 @@
-// A stand-in for the Unity engine, not Unity: only the members that src/Rotate.cs calls and what
-// example/ needs to set them going. The maths is handed on to System.Numerics.
+// A plain stand-in for the Unity engine, not Unity: only what src/Rotate.cs and example/ call.
+// The maths is handed on to System.Numerics.
 using System;
 using System.Collections.Generic;
 using N = System.Numerics;
@@ -48,6 +48,8 @@ namespace UnityEngine {
 	public class GameObject {
 		public Transform transform = new Transform ();
 		public List<Component> components = new List<Component> ();
+		public bool activeSelf = true;
+		public void SetActive (bool value) { activeSelf = value; }
 		public T AddComponent<T> () where T : Component, new () {
 			T component = new T { gameObject = this };
 			components.Add (component);

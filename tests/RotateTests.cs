@@ -32,12 +32,16 @@ public class RotateTests {
 	}
 
 	[Fact]
-	public void ReachingCCallsMovementActiveDThirtySecondsLater () {
+	public void ReachingCTurnsTilesOffAfterTenSecondsAndSendsToDAfterThirty () {
 		Rotate patroller = Scene ();
 		Until (patroller, 3.7f);
 		float reachedC = Time.time;
 		patroller.Ismoving = patroller.pD = false;
 		patroller.pB = true;
+		Until (patroller, reachedC + 9f);
+		Assert.True (patroller.tiles[1].activeSelf);
+		Until (patroller, reachedC + 10.05f);
+		Assert.DoesNotContain (patroller.tiles, tile => tile.activeSelf);
 		Until (patroller, reachedC + 29.9f);
 		Assert.False (patroller.Ismoving);
 		Assert.Equal ("BD", Until (patroller, reachedC + 30.05f));
