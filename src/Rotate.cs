@@ -109,6 +109,7 @@ public class Rotate : MonoBehaviour {
 					pA = false;
 					pC = false;
 					pD = true;
+					Ismoving = false;
 					// Invoke looks up the method by name, so renaming it breaks this call
 					// silently.
 					Invoke ("TilesFalse", 10.0f);

@@ -28,7 +28,7 @@ public class RotateTests {
 		Assert.Equal ("AB", Until (patroller, 1f));
 		Assert.InRange (patroller.transform.position.x, 4.8f, 5.1f);
 		Assert.InRange (N.Vector3.Transform (N.Vector3.UnitZ, patroller.transform.rotation.value).X, 0.9f, 1f);
-		Assert.Equal ("BCDA", Until (patroller, 6f));
+		Assert.Equal ("BCDA", Until (patroller, 36f));
 	}
 
 	[Fact]
@@ -36,15 +36,13 @@ public class RotateTests {
 		Rotate patroller = Scene ();
 		Until (patroller, 3.7f);
 		float reachedC = Time.time;
-		patroller.Ismoving = patroller.pD = false;
-		patroller.pB = true;
 		Until (patroller, reachedC + 9f);
 		Assert.True (patroller.tiles[1].activeSelf);
 		Until (patroller, reachedC + 10.05f);
 		Assert.DoesNotContain (patroller.tiles, tile => tile.activeSelf);
 		Until (patroller, reachedC + 29.9f);
 		Assert.False (patroller.Ismoving);
-		Assert.Equal ("BD", Until (patroller, reachedC + 30.05f));
+		Assert.Equal ("D", Until (patroller, reachedC + 30.05f));
 		Assert.True (patroller.Ismoving);
 	}
 
